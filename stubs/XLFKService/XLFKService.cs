@@ -200,7 +200,6 @@ namespace BrireTo.BrasaTor.XLFKService
             if ((payCards == null) || (payCards.Count == 0))
                 return Refuse("无支付的卡");
             Trade trade = new Trade { Type = trade_Pay, Day = DateTime.Today };
-            Dictionary<string, decimal> need = new Dictionary<string, decimal>();
             string pch = NextNo("P");
             foreach (PayCardInfo c in payCards)
             {
@@ -209,10 +208,9 @@ namespace BrireTo.BrasaTor.XLFKService
                     return Refuse("卡号不存在或密码错误");
                 if (!TryAmount(c.ConsumptionJE, out je) || (je <= 0))
                     return Refuse("消费金额不正确");
-                need[c.CardNo] = (need.ContainsKey(c.CardNo) ? need[c.CardNo] : 0) + je;
                 trade.Lines.Add(new Line { JE = je, Info = new PayResultCardInfo { CardNo = c.CardNo, JE = Text(je), PCH = pch, LSH = NextNo("L"), CKH = NextNo("C") } });
             }
-            if (need.Any(n => _cards[n.Key].Balance < n.Value))
+            if (trade.Lines.GroupBy(l => l.Info.CardNo).Any(g => _cards[g.Key].Balance < g.Sum(l => l.JE)))
                 return Refuse("卡余额不足");
             foreach (Line line in trade.Lines)
                 _cards[line.Info.CardNo].Balance -= line.JE;
