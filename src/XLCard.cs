@@ -117,16 +117,16 @@ namespace BrireTo.BrasaTor
                 CardInfo = cardInfoLIist,
                 ZFInfo = zfInfoList
             };
+            XLFKServiceClient client = null;
             try
             {
                 // Serialization and the service call sit inside the try, so a serialization,
                 // network or parse failure all end in the catch branch with a generic message.
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.SaleCard(_request);
-                // Close is skipped if the call throws, so on failure the channel is left open
-                // rather than closed.
+                // If the call throws, the catch aborts the client rather than closing it.
                 client.Close();
 
                 // A null or non-JSON response makes resultInfo null or throws; either way the
@@ -148,6 +148,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("售卡-SaleCard", _request, _resp, ex);
                 rlt = false;
                 rMsg = "售卡接口发生异常";
@@ -191,12 +193,13 @@ namespace BrireTo.BrasaTor
                 OldOrderBillId = oldOrderBillId, //旧订单单号
                 SaleCardNo = saleCardNo//预售卡单号
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.BackCard(_request);
                 client.Close();
 
@@ -217,6 +220,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("退售-BackCard", _request, _resp, ex);
                 rlt = false;
                 rMsg = "退售接口发生异常";
@@ -253,12 +258,13 @@ namespace BrireTo.BrasaTor
                 OrderBillId = orderBillId, //订单号
                 SaleCardNo = saleCardNo //预售卡单号
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.Activation(_request);
                 client.Close();
 
@@ -276,6 +282,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("卡激活-Activation", _request, _resp, ex);
                 rlt = false;
                 rMsg = "卡激活接口发生异常";
@@ -317,6 +325,7 @@ namespace BrireTo.BrasaTor
                 CardNo = cardNo, //卡号
                 CardPwd = cardPwd //支付密码
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
@@ -325,7 +334,7 @@ namespace BrireTo.BrasaTor
                 // this copy is ever written to the log.
                 _logRequest = JsonConvert.SerializeObject(new { CardNo = cardNo, CardPwd = "******" });
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.SearchBalance(_request);
                 client.Close();
 
@@ -346,6 +355,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 // If SerializeObject throws before _logRequest is assigned, the log gets an empty
                 // request string, never the raw password.
                 _log.Error("查询卡余额-SearchBalance", _logRequest, _resp, ex);
@@ -397,6 +408,7 @@ namespace BrireTo.BrasaTor
                 SktNo = sktNo, //收款台号
                 CardInfo = payCardList  //卡信息
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
@@ -410,7 +422,7 @@ namespace BrireTo.BrasaTor
                     CardInfo = payCardList.Select(c => c == null ? null : new { CardNo = c.CardNo, CardPwd = "******", ConsumptionJE = c.ConsumptionJE }).ToList()
                 });
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.Consumption(_request);
                 client.Close();
                 ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
@@ -434,6 +446,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("卡消费-Consumption", _logRequest, _resp, ex);
                 rlt = false;
                 rMsg = "卡消费接口发生异常";
@@ -483,12 +497,13 @@ namespace BrireTo.BrasaTor
                 OrderAmount = OrderAmount, //订单金额
                 OrderType=OrderType //订单类型
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.SearchXFStatus(_request);
                 client.Close();
 
@@ -506,6 +521,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("交易状态查询-SearchXFStatus", _request, _resp, ex);
                 rlt = false;
                 rMsg = "交易状态查询接口发生异常";
@@ -553,12 +570,13 @@ namespace BrireTo.BrasaTor
                 OrderAmount = OrderAmount, //订单金额
                 CzType = CzType 
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.Correct(_request);
                 client.Close();
 
@@ -576,6 +594,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("交易冲正-Correct", _request, _resp, ex);
                 rlt = false;
                 rMsg = "交易冲正接口发生异常";
@@ -623,12 +643,13 @@ namespace BrireTo.BrasaTor
                 SktNo = sktNo, //收款台
                 CardInfo=payResultCardList  //卡支付信息
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.Refund(_request);
                 client.Close();
 
@@ -646,6 +667,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("退货-Refund", _request, _resp, ex);
                 rlt = false;
                 rMsg = "退货接口发生异常";
@@ -675,12 +698,13 @@ namespace BrireTo.BrasaTor
             {
                 ReconciliationDate = reqDate//对账时间
             };
+            XLFKServiceClient client = null;
             try
             {
                 //封包
                 _request = JsonConvert.SerializeObject(request);
                 //调用接口
-                XLFKServiceClient client = new XLFKServiceClient();
+                client = new XLFKServiceClient();
                 _resp = client.Reconciliation(_request);
                 client.Close();
                 ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
@@ -703,6 +727,8 @@ namespace BrireTo.BrasaTor
             }
             catch (Exception ex)
             {
+                if (client != null)
+                    client.Abort();
                 _log.Error("对账-Reconciliation", _request, _resp, ex);
                 rlt = false;
                 rMsg = "对账接口发生异常";
