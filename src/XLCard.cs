@@ -131,7 +131,7 @@ namespace BrireTo.BrasaTor
 
                 // A null or non-JSON response makes resultInfo null or throws; either way the
                 // catch turns it into the generic exception message.
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -203,7 +203,7 @@ namespace BrireTo.BrasaTor
                 _resp = client.BackCard(_request);
                 client.Close();
 
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 // Both "00" and "05" count as success here, and the service message is passed back
                 // in rMsg even on success, unlike the other calls.
                 if ((resultInfo.ResultNo == "00") || (resultInfo.ResultNo== "05"))//成功
@@ -268,7 +268,7 @@ namespace BrireTo.BrasaTor
                 _resp = client.Activation(_request);
                 client.Close();
 
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -338,7 +338,7 @@ namespace BrireTo.BrasaTor
                 _resp = client.SearchBalance(_request);
                 client.Close();
 
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -425,7 +425,7 @@ namespace BrireTo.BrasaTor
                 client = new XLFKServiceClient();
                 _resp = client.Consumption(_request);
                 client.Close();
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -507,7 +507,7 @@ namespace BrireTo.BrasaTor
                 _resp = client.SearchXFStatus(_request);
                 client.Close();
 
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -580,7 +580,7 @@ namespace BrireTo.BrasaTor
                 _resp = client.Correct(_request);
                 client.Close();
 
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -653,7 +653,7 @@ namespace BrireTo.BrasaTor
                 _resp = client.Refund(_request);
                 client.Close();
 
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
@@ -707,7 +707,7 @@ namespace BrireTo.BrasaTor
                 client = new XLFKServiceClient();
                 _resp = client.Reconciliation(_request);
                 client.Close();
-                ResultInfo resultInfo = JsonConvert.DeserializeObject(_resp, typeof(ResultInfo)) as ResultInfo;
+                ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(_resp);
                 if (resultInfo.ResultNo == "00")//成功
                 {
                     rlt = true;
