@@ -51,10 +51,7 @@ namespace BrireTo.BrasaTor
         /// </summary>
         public XLCard()
         {
-            // The field is always null here, since the constructor is the only place that sets it;
-            // each instance gets its own writer tagged "BrasaTor".
-            if (_log == null)
-                _log = new LogWriter("BrasaTor");
+            _log = new LogWriter("BrasaTor");
         }
         #endregion
 
@@ -467,9 +464,6 @@ namespace BrireTo.BrasaTor
             string _request = "";
             string _resp = "";
             rMsg = "";
-            // oAMT is only a parse check; the original string, not the parsed float, is what goes
-            // to the service.
-            float oAMT = 0;
             #region 检查参数...
             if (string.IsNullOrEmpty(orderBillId))
             {
@@ -478,7 +472,7 @@ namespace BrireTo.BrasaTor
             }
             // The amount must parse as a float, for example "12.50"; text like "12,50" may or may
             // not parse depending on the current culture.
-            if (string.IsNullOrEmpty(OrderAmount) || !float.TryParse(OrderAmount, out oAMT))
+            if (string.IsNullOrEmpty(OrderAmount) || !float.TryParse(OrderAmount, out _))
             {
                 rMsg = "金额格式输入不正确";
                 return false;
@@ -538,7 +532,6 @@ namespace BrireTo.BrasaTor
             string _request = "";
             string _resp = "";
             rMsg = "";
-            float oAMT = 0;
             #region 检查参数...
             if (string.IsNullOrEmpty(orderBillId))
             {
@@ -550,7 +543,7 @@ namespace BrireTo.BrasaTor
                 rMsg = "收款台不能为空";
                 return false;
             }
-            if (string.IsNullOrEmpty(OrderAmount) || !float.TryParse(OrderAmount, out oAMT))
+            if (string.IsNullOrEmpty(OrderAmount) || !float.TryParse(OrderAmount, out _))
             {
                 rMsg = "金额格式输入不正确";
                 return false;
@@ -682,7 +675,6 @@ namespace BrireTo.BrasaTor
             out string saleCardJE, out string jyCount, out string jyje, out string rMsg)
         {
             bool rlt=false;
-            string reqDate = "";
             string _request = "";
             string _resp = "";
             saleCardCount = "0";
@@ -693,10 +685,9 @@ namespace BrireTo.BrasaTor
 
             // The date goes out as yyyy-MM-dd, so any time of day is dropped; for example, 2 March
             // at 18:30 becomes "…-03-02".
-            reqDate = date.ToString("yyyy-MM-dd");
             var request = new
             {
-                ReconciliationDate = reqDate//对账时间
+                ReconciliationDate = date.ToString("yyyy-MM-dd")//对账时间
             };
             XLFKServiceClient client = null;
             try
@@ -751,9 +742,8 @@ namespace BrireTo.BrasaTor
         public  bool XLCardOrderBuild(RyxxInfo ryxxInfo, string orderBillId, string orderAmount,
             List<SaleCardInfo> cardInfoLIist, out string saleCardNo, out string rMsg)
         {
-            float oAMT = 0;
             // The total is checked as a float but forwarded as the original string in ZFJE.
-            if (string.IsNullOrEmpty(orderAmount) || !float.TryParse(orderAmount, out oAMT))
+            if (string.IsNullOrEmpty(orderAmount) || !float.TryParse(orderAmount, out _))
             {
                 rMsg = "总金额输入格式不正确";
                 saleCardNo = "";
