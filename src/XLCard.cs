@@ -61,11 +61,11 @@ namespace BrireTo.BrasaTor
         /// </summary>
         /// <param name="ryxxInfo">人员信息</param>
         /// <param name="orderBillId">订单号</param>
-        /// <param name="cardInfoLIist">卡信息</param>
+        /// <param name="cardInfoList">卡信息</param>
         /// <param name="zfInfoList">支付信息</param>
         /// <param name="saleCardNo">预售卡单号</param>
         /// <param name="rMsg">返回信息</param>
-        private bool SaleCard(RyxxInfo ryxxInfo, string orderBillId, List<SaleCardInfo> cardInfoLIist, List<SaleZFInfo> zfInfoList,
+        private bool SaleCard(RyxxInfo ryxxInfo, string orderBillId, List<SaleCardInfo> cardInfoList, List<SaleZFInfo> zfInfoList,
             out string saleCardNo, out string rMsg)
         {
             // Every wrapper returns true only when the service answers ResultNo "00"; failures
@@ -85,7 +85,7 @@ namespace BrireTo.BrasaTor
                 rMsg = "联系人信息不完整";
                 return false;
             }
-            if ((cardInfoLIist == null) || (cardInfoLIist.Count == 0))
+            if ((cardInfoList == null) || (cardInfoList.Count == 0))
             {
                 rMsg = "cardInfoLIist 不能为空";
                 return false;
@@ -111,7 +111,7 @@ namespace BrireTo.BrasaTor
                 IdNumber = ryxxInfo.IdNumber,//id
                 FP = ryxxInfo.FP,//发票
                 OrderBillId = orderBillId, //订单号
-                CardInfo = cardInfoLIist,
+                CardInfo = cardInfoList,
                 ZFInfo = zfInfoList
             };
             XLFKServiceClient client = null;
@@ -156,11 +156,11 @@ namespace BrireTo.BrasaTor
         /// <summary>
         /// 退售
         /// </summary>
-        /// <param name="newOderBillId">退单号</param>
+        /// <param name="newOrderBillId">退单号</param>
         /// <param name="oldOrderBillId">原订单号</param>
         /// <param name="saleCardNo">预售卡单号</param>
         /// <param name="rMsg">返回信息</param>
-        private bool BackCard(string newOderBillId, string oldOrderBillId, string saleCardNo, out string rMsg)
+        private bool BackCard(string newOrderBillId, string oldOrderBillId, string saleCardNo, out string rMsg)
         {
             bool rlt=false;
             string _request = "";
@@ -168,7 +168,7 @@ namespace BrireTo.BrasaTor
             rMsg = "";
 
             #region 检查参数...
-            if (string.IsNullOrEmpty(newOderBillId))
+            if (string.IsNullOrEmpty(newOrderBillId))
             {
                 rMsg = "退单号不能为空";
                 return false;
@@ -186,7 +186,7 @@ namespace BrireTo.BrasaTor
             #endregion
             var request = new
             {
-                NewOderBillId = newOderBillId, //新订单单号
+                NewOderBillId = newOrderBillId, //新订单单号
                 OldOrderBillId = oldOrderBillId, //旧订单单号
                 SaleCardNo = saleCardNo//预售卡单号
             };
@@ -751,13 +751,13 @@ namespace BrireTo.BrasaTor
             }
             // The whole amount is sent as a single bank-card payment entry; no other payment type
             // is ever built here.
-            List<SaleZFInfo> zfInofLIist = new List<SaleZFInfo>();
-            zfInofLIist.Add(new SaleZFInfo()
+            List<SaleZFInfo> zfInfoList = new List<SaleZFInfo>();
+            zfInfoList.Add(new SaleZFInfo()
             {
                 ZFFS = order_zftype_YHK,
                 ZFJE = orderAmount
             });
-            return SaleCard(ryxxInfo, orderBillId, cardInfoLIist, zfInofLIist, out saleCardNo, out rMsg);
+            return SaleCard(ryxxInfo, orderBillId, cardInfoLIist, zfInfoList, out saleCardNo, out rMsg);
         }
         /// <summary>
         /// 退售
