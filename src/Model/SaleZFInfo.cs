@@ -1,8 +1,8 @@
 namespace BrireTo.BrasaTor.Model
 {
     /// <summary>
-    /// These values are never used to build requests in the shown code; SaleZFInfo.ZFFS is set from
-    /// a string constant instead.
+    /// These values are not used to build requests; XLCard sets SaleZFInfo.ZFFS from a string
+    /// constant instead.
     /// </summary>
     public enum SaleZFType
     {
